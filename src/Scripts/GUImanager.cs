@@ -247,6 +247,7 @@ public class GUImanager : MonoBehaviour {
         statsPlayer.Xp -= (100 + Mathf.FloorToInt(50 * actuelLevel));
         statsPlayer.SpeedPlayer += 0.3f;
         statsPlayer.Level += 1;
+        actuelLevel += 1;
         currentLevel();
         VerifieLevel();
         stockSave.Save();
@@ -257,7 +258,7 @@ public class GUImanager : MonoBehaviour {
         statsPlayer.Xp -= (100 + Mathf.FloorToInt(50 * actuelLevel));
         statsPlayer.LifePlayer += 1;
         statsPlayer.Level += 1;
-        
+        actuelLevel += 1;
         currentLevel();
         VerifieLevel();
         stockSave.Save();
@@ -276,7 +277,6 @@ public class GUImanager : MonoBehaviour {
 
         if(statsPlayer.Level >= 1)
         {
-            actuelLevel += 1;
             LifeUpBtn.SetActive(true);
             SpeedUpBtn.SetActive(true);
         }
