@@ -25,7 +25,9 @@ public static class LightDarkScene
         GameObject player = Make("Player", null, "Player");
         player.AddComponent<SpriteRenderer>();
         player.AddComponent<CircleCollider2D>().radius = 0.5f;
-        player.AddComponent<Rigidbody2D>().drag = 1f;
+        Rigidbody2D body = player.AddComponent<Rigidbody2D>();
+        body.mass = 0.25f;
+        body.drag = 1f;
         PlayerManager playerManager = player.AddComponent<PlayerManager>();
         playerManager.BLANC = new Sprite("Player_blanc");
         playerManager.BLEU = new Sprite("Player_bleu");
