@@ -69,6 +69,7 @@ public class JobTests : SceneTest
         Assert.Equal(PlayerManager.ETATJOUEUR.TOUCHED, Player.etatActuel);
         LightDarkScene.Wait(2);
         Assert.Equal(PlayerManager.ETATJOUEUR.NORMAL, Player.etatActuel);
+        Assert.Equal("blanc", Player.ColorPlayer);
         Assert.Equal(0.5f, Find("Player").GetComponent<CircleCollider2D>().radius);
     }
 
@@ -118,7 +119,9 @@ public class JobTests : SceneTest
         LightDarkScene.Wait(5);
         Assert.False(OnScreen("EndRun"));
         Assert.True(Player.lifeP > 0);
-        Assert.True(OnScreen("BackTutoMenuButton"));
+        Click("BackTutoMenuButton");
+        LightDarkScene.Wait(1);
+        Assert.Empty(Enemies());
     }
 
     [Fact]

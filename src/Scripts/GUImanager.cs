@@ -186,6 +186,7 @@ public class GUImanager : MonoBehaviour {
     {
         soundM.Play();
         stockSave.Save();
+        rdmSpawn.RetourMenu();
         OnMenuPrincipal();
     }
     public void OnShopMenu()

@@ -111,6 +111,7 @@ public class PlayerManager : MonoBehaviour {
     public void SwitchColor(string color) {  // Ne pas supprimer le switch copie les lignes desd ui dessu et ajoutes le
                                              // sprite voulue. Puis dans le bouton "Inspecteur" du GameObject "Sprite" respec les élements des listes 
                                              //  On maintient un bout en fin etape le sprite tant que le dessin qu'on souhaite y mettre n'est pas fini
+        colorPlayer = color;
         switch (color) {
             case "bleu":
                 sprRendPlayer.sprite = BLEU;
