@@ -274,6 +274,8 @@ public static class LightDarkScene
                 screen.AppendLine(obj.name + ": " + image.sprite.name);
             else if (renderer != null && renderer.sprite != null)
                 screen.AppendLine(obj.name + ": " + renderer.sprite.name + " at " + obj.transform.position);
+            else if (obj.GetComponent<Camera>() != null)
+                screen.AppendLine(obj.name + " at " + obj.transform.position);
             PlayerManager player = obj.GetComponent<PlayerManager>();
             if (player != null)
                 screen.AppendLine("  life " + player.lifeP + ", colour " + player.ColorPlayer + ", " + player.etatActuel);
