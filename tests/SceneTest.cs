@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
@@ -56,7 +57,7 @@ public abstract class SceneTest : IDisposable
 
     protected static GameObject[] Enemies()
     {
-        return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(Engine.Objects, obj => obj.GetComponent<MouvementEnnemis>() != null));
+        return Engine.Objects.Where(obj => obj.GetComponent<MouvementEnnemis>() != null).ToArray();
     }
 
     // An enemy of one size, as the spawner makes it, far from the player; it takes its colour in the next frame.
