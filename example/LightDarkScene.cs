@@ -170,10 +170,11 @@ public static class LightDarkScene
         gui.BackGround = Make("BackGround", null);
         gui.BackGround.AddComponent<SpriteRenderer>();
         gui.BackGroundArray = new[] { new Sprite("BackGroundMenu"), new Sprite("BackGroundTuto"), new Sprite("BackGroundArena") };
-        gui.Joystick1 = Make("Joystick1", null);
+        // The joysticks stay on the screen: they move with the camera.
+        gui.Joystick1 = Make("Joystick1", camera);
         gui.Joystick1.transform.position = new Vector3(-6f, -3f, 0f);
         gui.Joystick1.AddComponent<Image>();
-        gui.Joystick2 = Make("Joystick2", null);
+        gui.Joystick2 = Make("Joystick2", camera);
         gui.Joystick2.transform.position = new Vector3(6f, -3f, 0f);
         gui.Joystick2.AddComponent<Image>();
         gui.JoyStickSpriteArray = new[] { new Sprite("JoystickMove"), new Sprite("JoystickColor"), new Sprite("JoystickHidden") };

@@ -88,6 +88,11 @@ namespace UnityEngine
             return null;
         }
 
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return Engine.objects.FindAll(obj => obj.tag == tag && obj.activeInHierarchy).ToArray();
+        }
+
         public static GameObject FindWithTag(string tag)
         {
             return FindGameObjectWithTag(tag);
@@ -133,14 +138,23 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        public Vector3 position;
+        public Vector3 localPosition;
         public Quaternion rotation = Quaternion.identity;
         public Vector3 localScale = new Vector3(1f, 1f, 1f);
         public Transform parent;
 
+        // A child moves with its parent.
+        public Vector3 position
+        {
+            get { return parent == null ? localPosition : parent.position + localPosition; }
+            set { localPosition = parent == null ? value : value - parent.position; }
+        }
+
         public void SetParent(Transform parent)
         {
+            Vector3 world = position;
             this.parent = parent;
+            position = world;
         }
 
         // Moves along the object's own axes, turned by its z angle.

@@ -96,9 +96,12 @@ public class JobTests : SceneTest
         LightDarkScene.Wait(51);
         Assert.NotEmpty(Enemies());
 
+        Spawn("Petit");
+        Spawn("Petit");
         Touch(Spawn("Petit"));
         Click("MenuButton");
         LightDarkScene.Wait(1);
+        Assert.Empty(Enemies());
         Assert.True(OnScreen("PlayButton"));
         Assert.False(OnScreen("Player"));
         Assert.Equal("Your best time : 1s  Your Killed Record : 3", TextOf("RecordMenuText"));
@@ -252,9 +255,11 @@ public class JobTests : SceneTest
         Assert.Equal("Player_jaune", Find("Player").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(0f, Find("Player").transform.position.x);
 
-        Input.mousePosition = new Vector3(240f, 540f, 0f);
+        // Left of the move joystick, which stands at (-6, -3) in the world: the player goes left.
+        Input.mousePosition = new Vector3(100f, 216f, 0f);
         LightDarkScene.Wait(10);
-        Assert.True(Find("Player").transform.position.x > 0.5f);
+        Assert.True(Find("Player").transform.position.x < -0.5f);
+        Assert.InRange(Find("Player").transform.position.y, -0.01f, 0.01f);
     }
 
     [Fact]

@@ -43,9 +43,9 @@ public class Controller : MonoBehaviour {
             {
                 if (Camera.main.ScreenToWorldPoint(Input.mousePosition).x - linkPlayer.transform.position.x <= 6f)
                 {
-                    Vector3 vec = Camera.main.WorldToScreenPoint(Input.mousePosition)/Screen.width;
-                    float x = vec.x + firstPositionTouch.x;
-                    float y = vec.y + firstPositionTouch.y;
+                    Vector3 vec = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                    float x = vec.x - linkPlayer.transform.position.x;
+                    float y = vec.y - linkPlayer.transform.position.y;
 
                     if (Mathf.Abs(x) > Mathf.Abs(y))
                     {

@@ -50,9 +50,9 @@ public class RandomSpawn : MonoBehaviour {
     public void RetourMenu()
     {
         CancelInvoke("CreateEnnemi");
-        Destroy(GameObject.FindWithTag("Grand"));
-        Destroy(GameObject.FindWithTag("Moyen"));
-        Destroy(GameObject.FindWithTag("Petit"));
+        foreach (GameObject ennemi in GameObject.FindGameObjectsWithTag("Grand")) Destroy(ennemi);
+        foreach (GameObject ennemi in GameObject.FindGameObjectsWithTag("Moyen")) Destroy(ennemi);
+        foreach (GameObject ennemi in GameObject.FindGameObjectsWithTag("Petit")) Destroy(ennemi);
         ennemiCount = 0;
         timerGame = 0f;
         maxEnnemiCount = 20;
