@@ -4,19 +4,19 @@ using UnityEngine;
 public class Controller2 : MonoBehaviour {
 
 	public GameObject Player;
-	private Rigidbody2D rb_Payer;
+	private Rigidbody2D rb_Player;
     private PlayerManager PlayerScript;
 
 	// Use this for initialization
 	void Start () {
 		PlayerScript = Player.GetComponent<PlayerManager> ();
-		rb_Payer = Player.GetComponent<Rigidbody2D>();
+		rb_Player = Player.GetComponent<Rigidbody2D>();
 	}
 	
 	void FixedUpdate () {
         Vector2 moveMobile = new Vector2 (CrossPlatformInputManager.GetAxis("Horizontal"),CrossPlatformInputManager.GetAxis("Vertical"));
         moveMobile *= PlayerScript.speedP;
-        rb_Payer.AddForce(moveMobile / 1.7f);
+        rb_Player.AddForce(moveMobile / 1.7f);
 
         Vector2 MoveColorMobile = new Vector2(CrossPlatformInputManager.GetAxis("Horizontal_Color"), CrossPlatformInputManager.GetAxis("Vertical_Color"));
         if (MoveColorMobile.y > 0)

@@ -30,7 +30,7 @@ public class SkinsMenu : MonoBehaviour {
 
     private string nameForArrayButton; // le name pour le trouver dans le tableau
 
-    private PlayerManager plManaager; // le plmanage script
+    private PlayerManager plManager; // le plmanage script
 
     public GameObject PlayerObject; // collection du GO PLayer
 
@@ -62,7 +62,7 @@ public class SkinsMenu : MonoBehaviour {
     void Awake(){
         soundM = SoundManager.GetComponent<AudioSource>();
         statsPlayers = PlayerManagerq.GetComponent<StatsPlayer>(); // Pour le prix du shop on a besoin d'acceder à notre variable nombreLight
-        plManaager = PlayerObject.GetComponent<PlayerManager>(); // Pour équiper les skins qu'on veut utiliser
+        plManager = PlayerObject.GetComponent<PlayerManager>(); // Pour équiper les skins qu'on veut utiliser
         stockSave = StockageObject.GetComponent<StockageSaveLoad>(); // Pour la sauvegarde des achats
     }
  
@@ -219,19 +219,19 @@ public class SkinsMenu : MonoBehaviour {
 
             switch(couleurDuBouton) {
                 case "blanc":
-                    plManaager.BLANC = InGameSkinsBlanc[search];
+                    plManager.BLANC = InGameSkinsBlanc[search];
                     break;
 
                 case "bleu":
-                    plManaager.BLEU = InGameSkinsBleu[search];
+                    plManager.BLEU = InGameSkinsBleu[search];
                     break;
 
                 case "rouge":
-                    plManaager.ROUGE = InGameSkinsRouge[search];
+                    plManager.ROUGE = InGameSkinsRouge[search];
                     break;
 
                 case "jaune":
-                    plManaager.JAUNE = InGameSkinsJaune[search];
+                    plManager.JAUNE = InGameSkinsJaune[search];
                     break;
             }
         }

@@ -4,14 +4,14 @@ public class StatsPlayer : MonoBehaviour {
 
     private int pointsAmelioration, xp; // Points d'amélioration / Points d'XP
     private float level; // Niveau stocké
-    private GUImanager guimanage; // Le script GUImanager
+    private GUImanager guiManager; // Le script GUImanager
 
     public GameObject GUIMANAGER; // Collection du GameObject
 
     // Méthode classique
 
     void Awake() {
-        guimanage = GUIMANAGER.GetComponent<GUImanager>();
+        guiManager = GUIMANAGER.GetComponent<GUImanager>();
     }
 
     // On range les accesseurs en même temps que leurs equivalent private
@@ -20,7 +20,7 @@ public class StatsPlayer : MonoBehaviour {
     public int Xp{get{return xp;}set{xp = value;}}
     public float Level{
         get{ 
-            return xp /(100 + 50 * guimanage.actuelLevel);
+            return xp /(100 + 50 * guiManager.actuelLevel);
         }
             set{level = value;}}
     
