@@ -28,6 +28,7 @@ namespace UnityEngine
         }
 
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
+        public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 
         public void Normalize()
         {
@@ -76,7 +77,6 @@ namespace UnityEngine
         public const float Rad2Deg = 57.29578f;
         public const float Deg2Rad = 0.0174532924f;
 
-        public static int FloorToInt(float f) { return (int)System.Math.Floor(f); }
         public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
         public static float Abs(float f) { return System.Math.Abs(f); }
     }

@@ -140,7 +140,7 @@ namespace UnityEngine
     {
         public Vector3 localPosition;
         public Quaternion rotation = Quaternion.identity;
-        public Vector3 localScale = new Vector3(1f, 1f, 1f);
+        public Vector3 localScale = Vector3.one;
         public Transform parent;
 
         // A child moves with its parent.

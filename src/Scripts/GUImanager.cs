@@ -130,7 +130,7 @@ public class GUImanager : MonoBehaviour {
         Stats.SetActive(false);
         UI_Haut_Droite.SetActive(false);
         ShopArgentReel.SetActive(false);
-        BackGround.transform.localScale = new Vector3(1f, 1f, 1f);
+        BackGround.transform.localScale = Vector3.one;
         timerRecord = 0;
         killedRecord = 0;
         startTimerRecord = true;
@@ -245,7 +245,7 @@ public class GUImanager : MonoBehaviour {
     public void SpeedUp()
     {
         soundM.Play();
-        statsPlayer.Xp -= (100 + Mathf.FloorToInt(50 * actuelLevel));
+        statsPlayer.Xp -= (100 + 50 * actuelLevel);
         statsPlayer.SpeedPlayer += 0.3f;
         statsPlayer.Level += 1;
         actuelLevel += 1;
@@ -256,7 +256,7 @@ public class GUImanager : MonoBehaviour {
     public void LifeUp()
     {
         soundM.Play();
-        statsPlayer.Xp -= (100 + Mathf.FloorToInt(50 * actuelLevel));
+        statsPlayer.Xp -= (100 + 50 * actuelLevel);
         statsPlayer.LifePlayer += 1;
         statsPlayer.Level += 1;
         actuelLevel += 1;

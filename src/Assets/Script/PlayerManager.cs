@@ -56,7 +56,7 @@ public class PlayerManager : MonoBehaviour {
 
         sprRendPlayer.color = colorNormal; // color GO
 
-        transform.position = new Vector3(0,0,0); // Position GO
+        transform.position = Vector3.zero; // Position GO
 
         // Pour la personnalisation des stats
         statsPlayerScript = statPlayerObject.GetComponent<StatsPlayer>();
